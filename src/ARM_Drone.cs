@@ -1,0 +1,3 @@
+public class ARM_Drone : ARM_Trooper
+{
+}

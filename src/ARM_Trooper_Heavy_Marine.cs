@@ -1,0 +1,4 @@
+public class ARM_Trooper_Heavy_Marine : ARM_Trooper
+{
+    public int salvo_amount = 1;
+}

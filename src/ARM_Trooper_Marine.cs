@@ -1,0 +1,3 @@
+public class ARM_Trooper_Marine : ARM_Trooper
+{
+}

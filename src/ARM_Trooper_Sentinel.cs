@@ -1,0 +1,3 @@
+public class ARM_Trooper_Sentinel : ARM_Trooper
+{
+}

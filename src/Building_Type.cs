@@ -1,0 +1,27 @@
+public enum Building_Type
+{
+    none,
+    depot,
+    outpost,
+    perimeter_defense,
+    missile_tower,
+    gauss_tower,
+    sniper_tower,
+    railgunners,
+    AT_infantry,
+    barracks,
+    armoury,
+    spec_ops_marines,
+    heavy_armoury,
+    exo_factory,
+    tech_lab,
+    satellite_uplink,
+    atomizer,
+    microwave_caster,
+    drone_host,
+    scavengers,
+    hunters,
+    science_lab,
+    pulse_cannon,
+    EMP_generator
+}
