@@ -58,7 +58,7 @@ public static class Program
                 Show();
                 break;
             default:
-                Console.WriteLine(words.Length > 1 && target == null && words[0] != "touch" && words[0] != "wait" ? "nothing named " + words[1] + " on screen" : "unknown command: " + line);
+                Console.WriteLine((words[0] == "tap" || words[0] == "press") && target == null ? "nothing named " + words[1] + " on screen" : "unknown command: " + line);
                 break;
         }
     }

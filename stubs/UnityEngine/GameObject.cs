@@ -139,11 +139,7 @@ namespace UnityEngine
             T found = GetComponent<T>();
             foreach (Transform child in transform.children)
             {
-                if (found != null)
-                {
-                    break;
-                }
-                if (child.gameObject.activeInHierarchy)
+                if (found == null && child.gameObject.activeInHierarchy)
                 {
                     found = child.gameObject.GetComponentInChildren<T>();
                 }

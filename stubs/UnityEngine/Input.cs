@@ -61,16 +61,6 @@ namespace UnityEngine
             return 0.0f;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && button_held;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && button_held && !button_was_held;
-        }
-
         public static bool GetMouseButtonUp(int button)
         {
             return button == 0 && !button_held && button_was_held;

@@ -113,7 +113,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (f.IsPublic)
                     {
                         if (!typeof(Delegate).IsAssignableFrom(f.FieldType))
                         {
@@ -213,11 +213,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
     {
     }
 

@@ -46,7 +46,6 @@ namespace UnityEngine
         public static void Step(float delta_time)
         {
             Time.deltaTime = delta_time * Time.timeScale;
-            Time.time += Time.deltaTime;
             var behaviours = new List<MonoBehaviour>();
             foreach (GameObject go in GameObject.scene.ToArray())
             {
@@ -87,7 +86,6 @@ namespace UnityEngine
             }
             Resources.Clear();
             Time.timeScale = 1.0f;
-            Time.time = 0.0f;
             Time.deltaTime = 0.0f;
             Input.End_Frame();
         }
@@ -97,7 +95,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1.0f;
-        public static float time;
     }
 
     public static class Screen
