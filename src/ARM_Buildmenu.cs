@@ -3566,10 +3566,9 @@ public class ARM_Buildmenu : MonoBehaviour
               trooper.bullet_name = "shell";
               trooper.bullet_amount = 5;
               trooper.bullet_angle_random = 32;
-              // Troopers become shotgunners with 5 pellets spread over 32; the reload modifier is
-              // set inside the loop, so it is set only when troopers exist.
-              armoury.mod_reload = 1.6f;
+              // Troopers become shotgunners with 5 pellets spread over 32.
             }
+            armoury.mod_reload = 1.6f;
 
 			armoury.Play_Sfx("armoury_upgrade_shotguns", true);
             Close();
@@ -3803,10 +3802,8 @@ public class ARM_Buildmenu : MonoBehaviour
 						trooper.sfx_fire = "assault_rifle_burst";						
 						trooper.salvo_amount = 5;
 						trooper.fire_animation_name = "burst_fire";
-						// Set inside the loop, so the reload modifier changes only when troopers
-						// exist.
-						hmarmoury.mod_reload = 0.8f;
 					}
+					hmarmoury.mod_reload = 0.8f;
 
 					Close();
 					hmarmoury.Play_Sfx("heavy_upgrade_assault_rifles", true);

@@ -26,10 +26,9 @@ public class Game_Analytics : MonoBehaviour
 	{
 		get
 		{
-			// Creates the instance with new rather than attaching it to a GameObject when none
-			// exists yet.
+			// Creates the instance on a new GameObject when none exists yet.
 			if(instance == null)
-				instance = new Game_Analytics();
+				instance = new GameObject("Game_Analytics").AddComponent<Game_Analytics>();
 			return instance;
 		}
 	}

@@ -35,7 +35,7 @@ public class Game_Funcs : MonoBehaviour
 
 	/// <summary>
 	/// With needs_parent set, keeps only objects having an ancestor of that name; an object without
-	/// a parent fails at tmp.gameObject.
+	/// a parent is left out.
 	/// </summary>
 	public static List<GameObject> Advanced_List_Add(GameObject[] list, string needs_parent = "")
 	{
@@ -47,7 +47,7 @@ public class Game_Funcs : MonoBehaviour
 			{
 				Transform tmp = obj.transform.parent;
 
-				do
+				while(tmp)
 				{
 					GameObject parent;
 					if((parent = tmp.gameObject).name == needs_parent)
@@ -58,7 +58,6 @@ public class Game_Funcs : MonoBehaviour
 
 					tmp = parent.transform.parent;
 				}
-				while(tmp);
 			}
 			else
 			{

@@ -11,14 +11,19 @@ public class Game_Input : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		// The touch delta is this frame's drag only; it is zero unless the touch moved.
+		touch_delta = Vector2.zero;
+
 		// Only the first touch is read.
 		if(Input.touchCount > 0)
 		{
 			//touch input
 			Touch t = Input.GetTouch(0);
 
-			// Once any touch is seen, mouse tracking stops for the rest of this component's life.
+			// Once any touch is seen, mouse tracking stops for the rest of this component's life,
+			// and the last mouse delta is dropped.
 			has_touch = true;
+			mouse_delta = Vector2.zero;
 
 			if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Began)
 			{
@@ -26,7 +31,6 @@ public class Game_Input : MonoBehaviour
 			}
 			else if(t.phase == TouchPhase.Moved)
 			{
-				// touch_delta keeps its last value after the finger stops moving.
 				touch_delta = t.deltaPosition;
 			}
 			last_pos = t.position;

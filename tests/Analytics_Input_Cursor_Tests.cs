@@ -46,6 +46,11 @@ public class Analytics_Input_Cursor_Tests
         Assert.Equal(new Vector2(3, 4), Game_Input.touch_delta);
         Assert.Equal(new Vector2(10, 20), Game_Input.last_pos);
 
+        touch.phase = TouchPhase.Stationary;
+        Input.Add_Touch(touch);
+        Host.Capture(() => Player_Loop.Step(Host.FRAME));
+        Assert.Equal(Vector2.zero, Game_Input.Get_Delta());
+
         Input.Set_Mouse(new Vector3(100, 100, 0), false);
         Player_Loop.Step(Host.FRAME);
         Assert.Equal(new Vector2(10, 20), Game_Input.last_pos);
@@ -59,7 +64,11 @@ public class Analytics_Input_Cursor_Tests
         Player_Loop.Step(Host.FRAME);
         Assert.Equal(new Vector2(45, 48), Game_Input.last_pos);
         Assert.Equal(new Vector2(5, -2), Game_Input.mouse_delta);
-        Assert.Equal(new Vector2(8, 2), Game_Input.Get_Delta());
+        Assert.Equal(new Vector2(5, -2), Game_Input.Get_Delta());
+
+        Input.Add_Touch(new Touch());
+        Host.Capture(() => Player_Loop.Step(Host.FRAME));
+        Assert.Equal(Vector2.zero, Game_Input.Get_Delta());
     }
 
     [Fact]

@@ -61,10 +61,11 @@ public class Data_Tests
         GameObject other = new GameObject("other");
         GameObject dropped = new GameObject("dropped");
         dropped.transform.parent = other.transform;
-        GameObject[] objects = { kept, dropped };
+        GameObject root = new GameObject("root");
+        GameObject[] objects = { kept, dropped, root };
 
         Assert.Equal(new List<GameObject> { kept }, Game_Funcs.Advanced_List_Add(objects, "map"));
-        Assert.Equal(new List<GameObject> { kept, dropped }, Game_Funcs.Advanced_List_Add(objects));
+        Assert.Equal(new List<GameObject> { kept, dropped, root }, Game_Funcs.Advanced_List_Add(objects));
     }
 
     [Fact]
