@@ -707,7 +707,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.outpost)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Outpost tower_script = (ARM_Tower_Outpost)gamemanager.current_tower;
@@ -799,7 +799,7 @@ public class ARM_Buildmenu : MonoBehaviour
         
         else if (gamemanager.current_tower.type == Building_Type.perimeter_defense)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Perimeter_Defense tower_script = (ARM_Tower_Perimeter_Defense)gamemanager.current_tower;
@@ -891,7 +891,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.missile_tower)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Missile_Tower tower_script = (ARM_Tower_Missile_Tower)gamemanager.current_tower;
@@ -957,7 +957,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.gauss_tower)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Gauss_Tower tower_script = (ARM_Tower_Gauss_Tower)gamemanager.current_tower;
@@ -1023,7 +1023,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.sniper_tower)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Sniper_Tower tower_script = (ARM_Tower_Sniper_Tower)gamemanager.current_tower;
@@ -1116,7 +1116,7 @@ public class ARM_Buildmenu : MonoBehaviour
         else if (gamemanager.current_tower.type == Building_Type.railgunners)
         {
             // Railgunners have only two upgrades, so cell 5 is not activated.
-            int[] list = { 1, 3, 4 }; ;
+            int[] list = { 1, 3, 4 };
             Activate_Cells(list);
 
             ARM_Tower_Railgunners tower_script = (ARM_Tower_Railgunners)gamemanager.current_tower;
@@ -1163,7 +1163,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.AT_infantry)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_AT_Infantry tower_script = (ARM_Tower_AT_Infantry)gamemanager.current_tower;
@@ -1229,7 +1229,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.barracks)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Barracks tower_script = (ARM_Tower_Barracks)gamemanager.current_tower;
@@ -1318,7 +1318,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.armoury)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Armoury tower_script = (ARM_Tower_Armoury)gamemanager.current_tower;
@@ -1411,7 +1411,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.spec_ops_marines)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Spec_Ops_Marines tower_script = (ARM_Tower_Spec_Ops_Marines)gamemanager.current_tower;
@@ -1478,7 +1478,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.heavy_armoury)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Heavy_Armoury tower_script = (ARM_Tower_Heavy_Armoury)gamemanager.current_tower;
@@ -1545,7 +1545,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.exo_factory)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Exo_Factory tower_script = (ARM_Tower_Exo_Factory)gamemanager.current_tower;
@@ -1612,7 +1612,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.tech_lab)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Tech_Lab tower_script = (ARM_Tower_Tech_Lab)gamemanager.current_tower;
@@ -1718,7 +1718,7 @@ public class ARM_Buildmenu : MonoBehaviour
         else if (gamemanager.current_tower.type == Building_Type.satellite_uplink)
         {
             // The satellite uplink has two upgrade slots, so cell 5 is not activated.
-            int[] list = { 1, 3, 4 }; ;
+            int[] list = { 1, 3, 4 };
             Activate_Cells(list);
 
             ARM_Tower_Satellite_Uplink tower_script = (ARM_Tower_Satellite_Uplink)gamemanager.current_tower;
@@ -1791,7 +1791,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.atomizer)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Atomizer tower_script = (ARM_Tower_Atomizer)gamemanager.current_tower;
@@ -1857,7 +1857,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.microwave_caster)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Microwave_Caster tower_script = (ARM_Tower_Microwave_Caster)gamemanager.current_tower;
@@ -1923,7 +1923,7 @@ public class ARM_Buildmenu : MonoBehaviour
         
         else if (gamemanager.current_tower.type == Building_Type.drone_host)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Drone_Host tower_script = (ARM_Tower_Drone_Host)gamemanager.current_tower;
@@ -2016,7 +2016,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.scavengers)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Scavengers tower_script = (ARM_Tower_Scavengers)gamemanager.current_tower;
@@ -2112,7 +2112,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.hunters)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Hunters tower_script = (ARM_Tower_Hunters)gamemanager.current_tower;
@@ -2205,7 +2205,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.science_lab)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Science_Lab tower_script = (ARM_Tower_Science_Lab)gamemanager.current_tower;
@@ -2297,7 +2297,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.pulse_cannon)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_Pulse_Cannon tower_script = (ARM_Tower_Pulse_Cannon)gamemanager.current_tower;
@@ -2363,7 +2363,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
         else if (gamemanager.current_tower.type == Building_Type.EMP_generator)
         {
-            int[] list = { 1, 3, 4, 5 }; ;
+            int[] list = { 1, 3, 4, 5 };
             Activate_Cells(list);
 
             ARM_Tower_EMP_Generator tower_script = (ARM_Tower_EMP_Generator)gamemanager.current_tower;

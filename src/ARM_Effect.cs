@@ -92,7 +92,6 @@ public class ARM_Effect : ARM_Spatial_Object
             if (fade_away == true)
             {
                 TweenParms parms = new TweenParms();
-                parms = new TweenParms();
                 parms.Prop("color", new Color(255.0f, 255.0f, 255.0f, 0.0f));
                 parms.Ease(EaseType.Linear);
                 parms.Delay(fade_delay);
