@@ -34,8 +34,8 @@ public class ARM_Drone_Scavenger : ARM_Trooper
     {
         // Ellipse around the base offset: about 57.3 units wide in x, a quarter of that (about
         // 14.3) in y.
-        offset.x = original_offset.x + Mathf.Sin(offset_angle * Mathf.Deg2Rad) * 57.29578f;
-        offset.y = original_offset.y + Mathf.Cos(offset_angle * Mathf.Deg2Rad) * 57.29578f * 0.25f;
+        offset.x = original_offset.x + Mathf.Sin(offset_angle * Mathf.Deg2Rad) * Mathf.Rad2Deg;
+        offset.y = original_offset.y + Mathf.Cos(offset_angle * Mathf.Deg2Rad) * Mathf.Rad2Deg * 0.25f;
     }
 	
 	// Update is called once per frame

@@ -22,7 +22,7 @@ public class Game_Funcs : MonoBehaviour
 		else if(angle_to_destination > Mathf.PI)
 			angle_to_destination -= Mathf.PI*2.0f;
 
-		return angle_to_destination*57.29578f;
+		return angle_to_destination*Mathf.Rad2Deg;
 	}
 
 	/// <summary>
