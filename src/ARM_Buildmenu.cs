@@ -5759,17 +5759,17 @@ public class ARM_Buildmenu : MonoBehaviour
             // Switching from hunters or scavengers refunds 50 scrap: the carried cost drops by 50
             // and 50 is passed as the third Build_Tower argument. Otherwise -1 is passed and the
             // full scrap_used carries over.
-            int crew = -1;
+            int price = -1;
           int cost =  gamemanager.current_tower.scrap_used;
 
           if (gamemanager.current_tower.type == Building_Type.hunters || gamemanager.current_tower.type == Building_Type.scavengers)
           {
             // Unupgrading artifact tower, refund 50 scrap
-            crew = 50;
+            price = 50;
             cost -= 50;
           }
 
-          if (gamemanager.Build_Tower(Building_Type.drone_host, cost, crew))
+          if (gamemanager.Build_Tower(Building_Type.drone_host, cost, price))
           {
             gamemanager.current_tower.crew = 1;
             Close();
@@ -5806,17 +5806,17 @@ public class ARM_Buildmenu : MonoBehaviour
                 return;
             }
 
-            int crew = -1;
+            int price = -1;
           int cost = gamemanager.current_tower.scrap_used;
 
           if (gamemanager.current_tower.type == Building_Type.hunters)
           {
             // Unupgrading artifact tower, refund 50 scrap
-            crew = 50;
+            price = 50;
             cost -= 50;
           }
 
-          if (gamemanager.Build_Tower(Building_Type.scavengers, cost, crew))
+          if (gamemanager.Build_Tower(Building_Type.scavengers, cost, price))
           {
             gamemanager.current_tower.crew = 1;
             Close();
@@ -5859,17 +5859,17 @@ public class ARM_Buildmenu : MonoBehaviour
                 return;
             }
 
-            int _crew = -1;
+            int price = -1;
           int cost = gamemanager.current_tower.scrap_used;
 
           if (gamemanager.current_tower.type == Building_Type.scavengers)
           {
             // Unupgrading artifact tower, refund 50 scrap
-            _crew = 50;
+            price = 50;
             cost -= 50;
           }
 
-          if (gamemanager.Build_Tower(Building_Type.hunters, cost, _crew))
+          if (gamemanager.Build_Tower(Building_Type.hunters, cost, price))
           {
             gamemanager.current_tower.crew = 1;
             Close();
