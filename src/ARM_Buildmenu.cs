@@ -414,7 +414,7 @@ public class ARM_Buildmenu : MonoBehaviour
         icon_waypoint.SetActive(false);
         foreach(GameObject bot_icon in Game_Manager.Get_Instance().GUI_ingame.robot_icon_list)
         {
-            bot_icon.gameObject.SetActive(false);
+            bot_icon.SetActive(false);
         }
     }
 
@@ -562,8 +562,7 @@ public class ARM_Buildmenu : MonoBehaviour
 
             if (is_mobile && ARM_Vars.Get_Instance().shop_items.unlocked_hitech_pack)
             {
-                int[] list2 = { 0, 1, 2, 3 };
-                list = list2;
+                list = new int[] { 0, 1, 2, 3 };
             }
 
             Activate_Cells(list);
@@ -615,8 +614,7 @@ public class ARM_Buildmenu : MonoBehaviour
 			// is left out.
 			if (gamemanager.current_tower.no_barracks && tower_script.upgrade_fortifications)
 			{
-				int[] list2 = {1,3,4};
-				list = list2;
+				list = new int[] {1,3,4};
 			}
 
             Activate_Cells(list);

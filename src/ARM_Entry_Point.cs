@@ -43,7 +43,7 @@ public class ARM_Entry_Point : MonoBehaviour
             Vector3 screen_pos = level.Get_Screen_Coords(transform.position);
 
             // The name is appended only when set, with a separating space.
-            level.text_details_title.GetComponent<tk2dTextMesh>().text = Translator.Instance.Get_Text("entry_point") + ((entry_point_name.Length > 0 && entry_point_name != string.Empty) ? " " + entry_point_name : "");
+            level.text_details_title.GetComponent<tk2dTextMesh>().text = Translator.Instance.Get_Text("entry_point") + (entry_point_name.Length > 0 ? " " + entry_point_name : "");
 
             // get list of robots coming here
             List<Robot_Wave_Item> robots = level.level.Get_Robot_List_By_Entry_Point(this);
@@ -51,7 +51,7 @@ public class ARM_Entry_Point : MonoBehaviour
             // All icons are hidden first, so only the types arriving here are shown.
             foreach (GameObject gobj in level.GUI_ingame.robot_icon_list)
             {
-                gobj.gameObject.SetActive(false);
+                gobj.SetActive(false);
 
                 
             }
@@ -70,7 +70,7 @@ public class ARM_Entry_Point : MonoBehaviour
                     robot_string = "0";
                 }
 
-                robot_string += "" + robot_item.count;
+                robot_string += robot_item.count;
                 // The spacing leaves room for the type icon placed beside each row.
                 details_desc.text += robot_string + " x          " + Translator.Instance.Get_Text(robot_item.robot_type) + "\n"; 
 
@@ -78,7 +78,7 @@ public class ARM_Entry_Point : MonoBehaviour
                 {
                     if (gobj.name == "icon_" + robot_item.robot_type)
                     {
-                        gobj.gameObject.SetActive(true);
+                        gobj.SetActive(true);
                         // Icons start at y = -130 and move 42 down per row to match the text
                         // lines.
                         gobj.transform.localPosition = new Vector3(155.0f, ypos, 0.0f);

@@ -49,14 +49,13 @@ public class Game_Funcs : MonoBehaviour
 
 				while(tmp)
 				{
-					GameObject parent;
-					if((parent = tmp.gameObject).name == needs_parent)
+					if(tmp.gameObject.name == needs_parent)
 					{
 						tmp_list.Add(obj);
 						break;
 					}
 
-					tmp = parent.transform.parent;
+					tmp = tmp.parent;
 				}
 			}
 			else
@@ -71,16 +70,14 @@ public class Game_Funcs : MonoBehaviour
 	public static List<GameObject> Merge_List(List<GameObject> list1, List<GameObject> list2)
 	{
 		// Adds into list1 itself, so the caller's first list is changed and returned.
-		List<GameObject> tmp_list = list1;
-
 		foreach(GameObject obj in list2)
 		{
-			if(tmp_list.Contains(obj) == false)
+			if(list1.Contains(obj) == false)
 			{
-				tmp_list.Add(obj);
+				list1.Add(obj);
 			}
 		}
 
-		return tmp_list;
+		return list1;
 	}
 }
