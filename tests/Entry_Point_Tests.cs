@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 4: the details panel an entry point opens, and the level data it lists.
+/// The details panel an entry point opens, and the level data it lists.
 /// </summary>
 public class Entry_Point_Tests
 {

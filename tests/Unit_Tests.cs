@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5: robots, troopers, bullets, the scavenger drone, effects, phosphor and health bars, on
+/// Robots, troopers, bullets, the scavenger drone, effects, phosphor and health bars, on
 /// the engine stand-in with robots placed by the test.
 /// </summary>
 public class Unit_Tests
