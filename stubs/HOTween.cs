@@ -1,6 +1,6 @@
-// Stand-in for HOTween: To(target, duration, parms) moves the named property or field of target (a
-// Color, float or Vector3) linearly to its end value after the delay, on the engine's frames, then
-// calls the OnComplete callback. Written from the game's calls; not HOTween's code.
+// Stand-in for HOTween: To(target, duration, parms) moves the named Color property of target
+// linearly to its end value after the delay, on the engine's frames, then calls the OnComplete
+// callback. Written from the game's calls; not HOTween's code.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -51,6 +51,7 @@ namespace Holoville.HOTween
     public class Tweener
     {
         internal object target;
+        internal PropertyInfo property;
         internal float duration;
         internal TweenParms parms;
         internal object start_value;
@@ -61,39 +62,6 @@ namespace Holoville.HOTween
         {
             on_complete = callback;
             return this;
-        }
-
-        object Get()
-        {
-            PropertyInfo p = target.GetType().GetProperty(parms.property);
-            return p != null ? p.GetValue(target) : target.GetType().GetField(parms.property).GetValue(target);
-        }
-
-        void Set(object value)
-        {
-            PropertyInfo p = target.GetType().GetProperty(parms.property);
-            if (p != null)
-            {
-                p.SetValue(target, value);
-            }
-            else
-            {
-                target.GetType().GetField(parms.property).SetValue(target, value);
-            }
-        }
-
-        static object Lerp(object a, object b, float t)
-        {
-            if (a is Color ca)
-            {
-                Color cb = (Color)b;
-                return new Color(ca.r + (cb.r - ca.r) * t, ca.g + (cb.g - ca.g) * t, ca.b + (cb.b - ca.b) * t, ca.a + (cb.a - ca.a) * t);
-            }
-            if (a is Vector3 va)
-            {
-                return va + ((Vector3)b - va) * t;
-            }
-            return (float)a + ((float)b - (float)a) * t;
         }
 
         /// <summary>
@@ -112,10 +80,10 @@ namespace Holoville.HOTween
             }
             if (start_value == null)
             {
-                start_value = Get();
+                start_value = property.GetValue(target);
             }
             float t = duration > 0.0f ? Mathf.Min(1.0f, (elapsed - parms.delay) / duration) : 1.0f;
-            Set(Lerp(start_value, parms.end_value, t));
+            property.SetValue(target, Color.Lerp((Color)start_value, (Color)parms.end_value, t));
             if (t < 1.0f)
             {
                 return false;
@@ -138,7 +106,7 @@ namespace Holoville.HOTween
             {
                 runner = new GameObject("HOTween").AddComponent<HOTween_Runner>();
             }
-            var tween = new Tweener { target = target, duration = duration, parms = parms };
+            var tween = new Tweener { target = target, property = target.GetType().GetProperty(parms.property), duration = duration, parms = parms };
             runner.tweens.Add(tween);
             return tween;
         }

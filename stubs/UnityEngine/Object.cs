@@ -111,14 +111,11 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsPublic)
+                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType))
                     {
-                        if (!typeof(Delegate).IsAssignableFrom(f.FieldType))
-                        {
-                            f.SetValue(to, Copy_Value(f.GetValue(from), map));
-                        }
+                        f.SetValue(to, Copy_Value(f.GetValue(from), map));
                     }
                 }
             }
