@@ -113,11 +113,11 @@ public static class Scene
             ARM_Tower plot = Make("plot_" + (i + 1), null, plots[i, 0], plots[i, 1], typeof(ARM_Tower), typeof(tk2dSprite)).GetComponent<ARM_Tower>();
             plot.deployment_pos = plot.logical_pos + new Vector3(0.0f, -80.0f, 0.0f);
         }
-        foreach (string[] entry in new[] { new[] { "A", "Alpha", "600", "100" }, new[] { "B", "Bravo", "-600", "150" } })
+        foreach (var (id, entry_name, x, y) in new[] { ("A", "Alpha", 600.0f, 100.0f), ("B", "Bravo", -600.0f, 150.0f) })
         {
-            ARM_Entry_Point ep = Make("entry_point_" + entry[0], null, float.Parse(entry[2]), float.Parse(entry[3]), typeof(ARM_Entry_Point), typeof(tk2dSprite)).GetComponent<ARM_Entry_Point>();
-            ep.id = entry[0];
-            ep.entry_point_name = entry[1];
+            ARM_Entry_Point ep = Make("entry_point_" + id, null, x, y, typeof(ARM_Entry_Point), typeof(tk2dSprite)).GetComponent<ARM_Entry_Point>();
+            ep.id = id;
+            ep.entry_point_name = entry_name;
             ep.telepad = ep.GetComponent<tk2dSprite>();
         }
 
