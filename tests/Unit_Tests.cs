@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,10 +12,7 @@ public class Unit_Tests
 {
     static void Wait(float seconds)
     {
-        for (float t = 0.0f; t < seconds - Host.FRAME / 2.0f; t += Host.FRAME)
-        {
-            Player_Loop.Step(Host.FRAME);
-        }
+        Program.Run("wait " + seconds.ToString(CultureInfo.InvariantCulture));
     }
 
     static ARM_Robot Robot(float x, float y, float hp, float armour, float shields)
